@@ -1,0 +1,7 @@
+public interface IName
+{
+    /// <summary>
+    /// Both getter and setter are required.
+    /// </summary>
+    string UIName { get; set; }
+}

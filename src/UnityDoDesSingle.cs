@@ -1,0 +1,35 @@
+using UnityEngine;
+/// <summary>
+/// 继承mono组件的单例基类
+/// </summary>
+/// <typeparam name="T"></typeparam>
+public class UnityDoDesSingle<T> : MonoBehaviour where T : Component
+{
+    private static T _ins;
+    /// <summary>
+    /// Finds a GameObject named after T, or creates one that survives scene loads. A found object
+    /// is not marked DontDestroyOnLoad, and GetComponent gives null if it lacks T.
+    /// </summary>
+    public static T Get
+    {
+        get
+        {
+            if (_ins == null)
+            {
+                GameObject obj = GameObject.Find(typeof(T).Name);
+                if (obj == null)
+                {
+                    obj = new GameObject();
+                    obj.name = typeof(T).Name;
+                    _ins = obj.AddComponent<T>();
+                    DontDestroyOnLoad(obj);
+                }
+                else
+                {
+                    _ins = obj.GetComponent<T>();
+                }
+            }
+            return _ins;
+        }
+    }
+}

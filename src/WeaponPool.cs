@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Pooling behaviour comes from BaseGOPool.
+/// </summary>
+public class WeaponPool : BaseGOPool
+{
+}
