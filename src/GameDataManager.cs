@@ -183,7 +183,7 @@ public class GameDataManager : ClassSingle<GameDataManager>
     {
         AddWeaponRefreshState?.Invoke(
             Gold < GameDataModel.GetCurrRole().GetNextWeaponUpgradeCost ? 
-            UpgradeEnum.NotCanPurchase : UpgradeEnum.CanPurchase);
+            UpgradeEnum.unable : UpgradeEnum.goldUp);
     }
 
     public Action<UpgradeEnum> AddWeaponRefreshState;
@@ -243,7 +243,7 @@ public class GameDataManager : ClassSingle<GameDataManager>
     {
         AddLevelSpeedRefreshState?.Invoke(
             Gold < GameDataModel.GetCurrRole().GetNextSpeedUpgradeCost ? 
-            UpgradeEnum.NotCanPurchase : UpgradeEnum.CanPurchase);
+            UpgradeEnum.unable : UpgradeEnum.goldUp);
     }
     public void UpSpeed(bool isAds)
     {
@@ -287,7 +287,7 @@ public class GameDataManager : ClassSingle<GameDataManager>
     {
         AddLevelOffLineEarningsRefreshState?.Invoke(
             Gold < GameDataModel.GetCurrRole().GetNextOfflineEarningsUpgradeCost ? 
-            UpgradeEnum.NotCanPurchase : UpgradeEnum.CanPurchase);
+            UpgradeEnum.unable : UpgradeEnum.goldUp);
     }
     public void UpOffline(bool isAds)
     {

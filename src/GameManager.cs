@@ -1,5 +1,3 @@
-using ADT;
-
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -10,10 +10,12 @@ public class OffLineTimer
         public string offtime;
     }
     static OffTimer OffTime;
+    //网络时间服务器的地址
+    public static string TimeServerUrl = "http://quan.suning.com/getSysTime.do";
     //获得距离上次离线的分钟数
     public static double Up()
     {
-        WWW www = new WWW("http://quan.suning.com/getSysTime.do");
+        WWW www = new WWW(TimeServerUrl);
         while (!www.isDone)
         { }
         WebTime time = JsonUtility.FromJson<WebTime>(www.text);
@@ -35,7 +37,7 @@ public class OffLineTimer
     //记录退出的时间
     public static void Off()
     {
-        WWW www = new WWW("http://quan.suning.com/getSysTime.do");
+        WWW www = new WWW(TimeServerUrl);
         while (!www.isDone)
         { }
         if (OffTime == null)

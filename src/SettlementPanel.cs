@@ -65,10 +65,3 @@ public class SettlementPanel : BaseUI
         rewardNum_text.text = mdata.rewarnum.ToString();
     }
 }
-
-
-public class SettlementPanelData : BaseUIData
-{
-    public bool Iswin;
-    public int rewarnum;
-}
