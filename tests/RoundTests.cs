@@ -16,7 +16,12 @@ public class RoundTests
         Assert.Equal("off", Game.Shown("Schedule2"));
         Lift();
         Lift();
-        Game.Do("wait 6");
+        Assert.Equal("RGBA(0.000, 0.000, 0.000, 1.000)", Game.Shown("player/hui/1"));
+        Game.Do("wait 3.5");
+        Assert.Equal("RGBA(1.000, 1.000, 1.000, 1.000)", Game.Shown("player/hui/2"));
+        Assert.NotNull(GameObject.Find("player/caidai"));
+        Assert.Null(Game.Shown("SettlementPanel(Clone)/headimage"));
+        Game.Do("wait 2");
         Assert.Equal("win", Game.Shown("SettlementPanel(Clone)/headimage"));
         Assert.Equal("378", Game.Shown("SettlementPanel(Clone)/rewardNum_text"));
         Assert.Equal(2, Game.Data.GetCurrRole().levelGrade);
