@@ -95,8 +95,7 @@ public class LoadStaticData
 
         }
         stop.Stop();
-        // ElapsedTicks is in Stopwatch ticks, not milliseconds, despite the label.
-        UnityEngine.Debug.Log(string.Format("Function CostTime：{0} ms", stop.ElapsedTicks));
+        UnityEngine.Debug.Log(string.Format("Function CostTime：{0} ms", stop.ElapsedMilliseconds));
     }
 
 }
