@@ -141,7 +141,7 @@ public static class Scenes
         tasks.everyParent = Go("everyParent", tasks.transform).transform;
 
         Prefab<MyPanel>("UIPrefab/MyPanel");
-        Prefab<HomeUI>("UIPrefab/HomeUI");
+        Text("title", Prefab<HomeUI>("UIPrefab/HomeUI").transform, "HomeUI");
         Prefab<SpriteRenderer>("Weapon/zhuan");
         Text("Text", Prefab<CanvasGroup>("Tooltip").transform);
         Resources.Add("RoleImage/1", new Sprite("RoleImage/1", 400, 600));

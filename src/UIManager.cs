@@ -179,8 +179,7 @@ public class UIManager : UnityDoDesSingle<UIManager>
         if (Stack.Count > 0 && Stack.Peek().name == ui.name)
         {
             Stack.Pop();
-            // The ExistUI entry stays after Destroy, so a later OpenUI of this type finds the
-            // destroyed instance.
+            ExistUI.Remove(ui.GetType());
             Destroy(ui.gameObject);
         }
     }

@@ -69,7 +69,7 @@ namespace DG.Tweening
         {
             float t = fraction * duration;
             foreach (var (at, tween) in items.ToArray())
-                if (t >= at - 0.0001f) tween.GoTo(t - at);
+                if (t >= at - 0.0001f) tween.GoTo(Math.Max(0, t - at));
         }
     }
 
