@@ -32,7 +32,9 @@ public class GrowthTests
         Assert.Equal(5, Game.Data.GetCurrRole().roleGrade);
         Assert.Equal(RoleUpgradeType.Not, data.AddLevelGrade());
         Assert.Equal(5, Game.Data.GetCurrRole().roleGrade);
+        Game.Restart();
         Assert.Equal(2, Game.Data.RoleS.Count);
+        Assert.NotNull(Game.Shown("player/huang/5"));
     }
 
     [Fact]

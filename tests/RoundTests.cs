@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RoundTests
@@ -49,6 +51,25 @@ public class RoundTests
         Assert.Equal("378", Game.Shown("SettlementPanel(Clone)/rewardNum_text"));
         Assert.Equal(3, Game.Data.GetCurrRole().levelGrade);
         Assert.NotNull(Game.Shown("player/hui/1"));
+    }
+
+    [Fact]
+    public void StartHidesTheMenuAndTheGaugeTurnsAtBothEnds()
+    {
+        Game.Start();
+        var menu = GameObject.Find("MenuPanel(Clone)").transform;
+        Game.Do("click start", "wait 0.3");
+        Assert.Equal(-400, menu.position.y, 3);
+        var gauge = PlayController.Ins.powerSlider.GetComponent<Slider>();
+        var seen = new List<float>();
+        for (int i = 0; i < 200; i++)
+        {
+            Host.Step();
+            seen.Add(gauge.value);
+        }
+        int top = seen.IndexOf(200), bottom = seen.IndexOf(0);
+        Assert.True(top > 0 && seen[top + 1] < 200);
+        Assert.True(bottom > top && seen[bottom + 1] > 0);
     }
 
     [Fact]

@@ -51,7 +51,11 @@ namespace UnityEngine
             foreach (var co in coroutines.ToList())
             {
                 if (!Alive(co.owner)) coroutines.Remove(co);
-                else if (Time.time >= co.resumeAt - 0.0001f) co.Advance();
+                else if (Time.time >= co.resumeAt - 0.0001f)
+                {
+                    try { co.Advance(); }
+                    catch (Exception e) { coroutines.Remove(co); Debug.LogError(e); }
+                }
             }
             if (pendingLoad != null && pendingLoad.allowSceneActivation)
             {
