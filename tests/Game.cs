@@ -41,6 +41,9 @@ static class Game
 
     public static string Do(params string[] commands) => string.Concat(commands.Select(Commands.Run));
 
+    /// <summary>One lift of a round: the gauge runs 0.3 s, the tap stops it, the walk of its power ends.</summary>
+    public static void Lift() => Do("wait 0.3", "click PlayController", "wait 4.2");
+
     /// <summary>The value that `show` prints for the first object whose path ends with the given one.</summary>
     public static string Shown(string path) =>
         Commands.Show().Split('\n').Where(l => l.Contains(path + ": ")).Select(l => l.Substring(l.IndexOf(path + ": ") + path.Length + 2)).FirstOrDefault();

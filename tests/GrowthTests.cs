@@ -42,7 +42,7 @@ public class GrowthTests
     {
         Game.Start(m => m.GetCurrRole().roleGrade = 5);
         Game.Do("click start");
-        for (int i = 0; i < 3; i++) Game.Do("wait 0.3", "click PlayController", "wait 4.2");
+        for (int i = 0; i < 3; i++) Game.Lift();
         Game.Do("wait 3");
         Assert.Equal("RoleImage/2", Game.Shown("NewRolePanel(Clone)/roleImage"));
         var image = (RectTransform)GameObject.Find("NewRolePanel(Clone)/roleImage").transform;

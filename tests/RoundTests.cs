@@ -5,19 +5,17 @@ using Xunit;
 
 public class RoundTests
 {
-    static void Lift() => Game.Do("wait 0.3", "click PlayController", "wait 4.2");
-
     [Fact]
     public void WinningRoundLevelsUpSettlesAndPaysOnNext()
     {
         Game.Start();
         Game.Do("click start");
-        Lift();
+        Game.Lift();
         Assert.Equal("210", Game.Shown("gainExp_text"));
         Assert.Equal("on", Game.Shown("Schedule1"));
         Assert.Equal("off", Game.Shown("Schedule2"));
-        Lift();
-        Lift();
+        Game.Lift();
+        Game.Lift();
         Assert.Equal("RGBA(0.000, 0.000, 0.000, 1.000)", Game.Shown("player/hui/1"));
         Game.Do("wait 3.5");
         Assert.Equal("RGBA(1.000, 1.000, 1.000, 1.000)", Game.Shown("player/hui/2"));
@@ -43,9 +41,9 @@ public class RoundTests
         Game.Start(m => m.GetCurrRole().levelGrade = 3);
         Assert.Equal("840", Game.Shown("maxExp_text"));
         Game.Do("click start");
-        Lift();
-        Lift();
-        Lift();
+        Game.Lift();
+        Game.Lift();
+        Game.Lift();
         Game.Do("wait 2");
         Assert.Equal("lose", Game.Shown("SettlementPanel(Clone)/headimage"));
         Assert.Equal("378", Game.Shown("SettlementPanel(Clone)/rewardNum_text"));

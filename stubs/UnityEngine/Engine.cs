@@ -59,10 +59,9 @@ namespace UnityEngine
             }
             if (pendingLoad != null && pendingLoad.allowSceneActivation)
             {
-                var op = pendingLoad;
+                var scene = pendingLoad.sceneName;
                 pendingLoad = null;
-                LoadScene(op.sceneName);
-                op.isDone = true;
+                LoadScene(scene);
             }
         }
 
@@ -176,7 +175,6 @@ namespace UnityEngine
     {
         internal string sceneName;
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 }
 

@@ -30,8 +30,7 @@ namespace UnityEngine
             else if (obj is Component c && !(c is Transform))
             {
                 c.gameObject.components.Remove(c);
-                c.destroyed = true;
-                if (c is MonoBehaviour mb && mb.awoken) Host.Call(mb, "OnDestroy");
+                c.Die();
             }
         }
 
@@ -152,10 +151,7 @@ namespace UnityEngine
         internal void WakeUp()
         {
             if (!InScene || !activeInHierarchy) return;
-            foreach (var c in components.OfType<MonoBehaviour>().ToList())
-            {
-                if (!c.awoken && !c.destroyed) { c.awoken = true; Host.Call(c, "Awake"); }
-            }
+            foreach (var c in components.OfType<MonoBehaviour>().ToList()) c.Wake();
             foreach (var child in transform.children.ToList()) child.gameObject.WakeUp();
         }
 
@@ -165,11 +161,7 @@ namespace UnityEngine
             if (transform.parent != null) transform.parent.children.Remove(transform);
             else Host.roots.Remove(transform);
             destroyed = true;
-            foreach (var c in components)
-            {
-                c.destroyed = true;
-                if (c is MonoBehaviour mb && mb.awoken) Host.Call(mb, "OnDestroy");
-            }
+            foreach (var c in components) c.Die();
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -178,7 +170,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type);
             Attach(c);
-            if (c is MonoBehaviour mb && InScene && activeInHierarchy) { mb.awoken = true; Host.Call(mb, "Awake"); }
+            if (c is MonoBehaviour mb && InScene && activeInHierarchy) mb.Wake();
             return c;
         }
 
@@ -213,6 +205,12 @@ namespace UnityEngine
         public override string name { get => owner.name; set => owner.name = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
 
+        internal void Die()
+        {
+            destroyed = true;
+            if (this is MonoBehaviour mb && mb.awoken) Host.Call(mb, "OnDestroy");
+        }
+
         public T GetComponentInChildren<T>()
         {
             if (gameObject.activeInHierarchy && gameObject.GetComponent<T>() is T found && found != null) return found;
@@ -230,11 +228,19 @@ namespace UnityEngine
             new[] { t.gameObject }.Concat(t.children.ToList().SelectMany(Descendants));
     }
 
-    public class Behaviour : Component { public bool enabled = true; }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool awoken, started;
+
+        /// <summary>Awake, once.</summary>
+        internal void Wake()
+        {
+            if (awoken || destroyed) return;
+            awoken = true;
+            Host.Call(this, "Awake");
+        }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
