@@ -45,10 +45,9 @@ public class BaseGOPool
             // one step.
             go.SetActive(false);
         }
-        // Local position, rotation and scale are reset right after, so the object ends at the
-        // parent's origin whatever worldPositionStays keeps.
+        // The object goes to the world position posint; local rotation and scale are reset.
         go.transform.SetParent(parant ?? m_trans,true);
-        go.transform.localPosition = Vector3.zero;
+        go.transform.position = posint;
         go.transform.localRotation = Quaternion.identity;
         go.transform.localScale = Vector3.one;
         m_queue_true.Add(go); //将取到的物体加到激活列表里面

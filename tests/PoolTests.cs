@@ -15,7 +15,9 @@ public class PoolTests
         pool.maxCount = 1;
         var parent = new GameObject("parent").transform;
 
-        var a = pools.GetGo("test", Vector3.zero, 1, parent);
+        parent.position = new Vector3(5, 5, 0);
+        var a = pools.GetGo("test", new Vector3(1, 2, 0), 1, parent);
+        Assert.Equal(new Vector3(1, 2, 0), a.transform.position);
         Assert.True(a.activeSelf);
         Assert.Same(parent, a.transform.parent);
         pools.RemoveGo("test", a);
