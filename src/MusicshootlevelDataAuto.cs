@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class MusicshootlevelDataAuto: IReader
 {
     public int id;
@@ -14,7 +16,7 @@ public class MusicshootlevelDataAuto: IReader
             switch (index)
             {
                 case "id": this.id = int.Parse(value); break;
-                case "exp": this.exp = float.Parse(value); break;
+                case "exp": this.exp = float.Parse(value, CultureInfo.InvariantCulture); break;
               }
         }
     }

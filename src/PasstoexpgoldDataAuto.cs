@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class PasstoexpgoldDataAuto: IReader
 {
     public int id;
@@ -18,9 +20,9 @@ public class PasstoexpgoldDataAuto: IReader
             switch (index)
             {
                 case "id": this.id = int.Parse(value); break;
-                case "easystarexp": this.easystarexp = float.Parse(value); break;
-                case "normalstarexp": this.normalstarexp = float.Parse(value); break;
-                case "hardstarexp": this.hardstarexp = float.Parse(value); break;
+                case "easystarexp": this.easystarexp = float.Parse(value, CultureInfo.InvariantCulture); break;
+                case "normalstarexp": this.normalstarexp = float.Parse(value, CultureInfo.InvariantCulture); break;
+                case "hardstarexp": this.hardstarexp = float.Parse(value, CultureInfo.InvariantCulture); break;
                 case "easystargold": this.easystargold = int.Parse(value); break;
                 case "normalstargold": this.normalstargold = int.Parse(value); break;
                 case "hardstargold": this.hardstargold = int.Parse(value); break;

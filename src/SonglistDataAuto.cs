@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class SonglistDataAuto: IReader
 {
     public int id;
@@ -50,11 +52,9 @@ public class SonglistDataAuto: IReader
                 case "time3": this.time3 = value; break;
                 case "posX3": this.posX3 = value; break;
                 case "keep3": this.keep3 = value; break;
-                // float.Parse uses the current culture, so a locale with a decimal comma can
-                // misread values like "1.5".
-                case "speed1": this.speed1 = float.Parse(value); break;
-                case "speed2": this.speed2 = float.Parse(value); break;
-                case "speed3": this.speed3 = float.Parse(value); break;
+                case "speed1": this.speed1 = float.Parse(value, CultureInfo.InvariantCulture); break;
+                case "speed2": this.speed2 = float.Parse(value, CultureInfo.InvariantCulture); break;
+                case "speed3": this.speed3 = float.Parse(value, CultureInfo.InvariantCulture); break;
               }
         }
     }

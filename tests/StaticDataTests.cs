@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class StaticDataTests
@@ -5,6 +6,7 @@ public class StaticDataTests
     [Fact]
     public void ShippedTablesLoadByIdWithNumbersParsed()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var reader = new LoadStaticData();
         reader.init();
         StaticData.Ins = null;
@@ -22,5 +24,6 @@ public class StaticDataTests
         Assert.Equal(3, data.MusicshootlevelData.Count);
         Assert.Equal(37.5f, data.PasstoexpgoldData[2].hardstarexp);
         Assert.Equal(180, data.PasstoexpgoldData[2].hardstargold);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
 }
