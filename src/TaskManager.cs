@@ -93,6 +93,7 @@ public class TaskManager : UnityDoDesSingle<TaskManager>
     //刷新所有任务图片
     public void RefreshAllTaskView()
     {
+        getAwardGoList.Clear();
         foreach (Task item in principaltasks)
         {
             GameObject sGo= AcceptTaskRefreshView?.Invoke(item, false);

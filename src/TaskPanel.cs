@@ -27,6 +27,12 @@ public class TaskPanel : BaseUI
         UnityDoDesSingle<TaskManager>.Get.AcceptTaskRefreshView += AddTask;
     }
 
+    public override void Clear()
+    {
+        base.Clear();
+        UnityDoDesSingle<TaskManager>.Get.AcceptTaskRefreshView -= AddTask;
+    }
+
     /// <summary>
     /// 添加任务绑定
     /// </summary>

@@ -33,6 +33,10 @@ public class TaskTests
         Assert.Equal("100", Game.Shown("glod_text"));
         Assert.Equal("1", Game.Shown("MenuPanel(Clone)/taskNumTotip/num"));
         Assert.Equal("锻炼5次", Row(1));
+        UnityDoDesSingle<UIManager>.Get.ClearUI<TaskPanel>();
+        UnityDoDesSingle<UIManager>.Get.OpenUI<TaskPanel>();
+        Assert.Null(GameObject.Find("/TaskGo(Clone)"));
+        Assert.Equal("锻炼5次", Row(1));
         Game.Restart();
         Assert.True(ClassSingle<GameDataManager>.Get.GetPrincipalTaskModel(1).IsGet);
     }
