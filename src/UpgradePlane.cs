@@ -41,9 +41,8 @@ public class UpgradePlane : MonoBehaviour
                 break;
             case UpgradeEnum.advUp:
                 this.icon.sprite = this.sprites[1];
-                // The ad-upgrade state does not change interactable, so the button keeps its last
-                // setting.
                 cost_text.gameObject.SetActive(false);
+                up_button.interactable = true;
                 break;
             default:
                 break;

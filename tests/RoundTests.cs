@@ -110,6 +110,8 @@ public class RoundTests
         Assert.Equal("0", Game.Shown("glod_text"));
 
         Assert.Equal("SpeedPlane/up_button not interactable\n", Game.Do("click SpeedPlane/up_button"));
+        GameObject.Find("SpeedPlane").GetComponent<UpgradePlane>().RefreshState(UpgradeEnum.advUp);
+        Assert.Equal("[button]", Game.Shown("SpeedPlane/up_button"));
         ClassSingle<GameDataManager>.Get.UpWeapon(false);
         ClassSingle<GameDataManager>.Get.UpSpeed(false);
         ClassSingle<GameDataManager>.Get.UpOffline(false);
