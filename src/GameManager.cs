@@ -102,8 +102,8 @@ public class GameManager : MonoBehaviour
     }
     public int UpgradeCostFormula(int grade)
     {
-       // Grade 1 gives (1.15 / 0.15) * 60, about 460 after truncation; higher grades grow with
-       // (grade - 1).
+       // Read for grades 2 and up (grades start at 1): grade 2 costs 69 and each grade after adds
+       // about 529. Grade 1 would give about -460.
        return (int)(((1.15f - 1.15f * (grade - 1) * 1.15f) / -0.14999998f)*60);
     }
 }
