@@ -108,7 +108,10 @@ public class GameDataManager : ClassSingle<GameDataManager>
 
         // Once max is set, the role no longer upgrades and no handlers run.
         if (GameDataModel.isMax)
+        {
+            Save(GameDataModel);
             return RoleUpgradeType.Not;
+        }
 
         var upType = GameDataModel.GetCurrRole().UpGrade(1);
         if (upType == RoleUpgradeType.Max)

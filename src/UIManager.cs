@@ -149,9 +149,8 @@ public class UIManager : UnityDoDesSingle<UIManager>
     private void OpenUI(BaseUI ui,BaseUIData data=null)
     {
         ui.Open(data);
-        // Reopening a cached panel pushes it again, so the same panel can sit in the stack more
-        // than once.
-        Stack.Push(ui);
+        // A panel already on top is not pushed again.
+        if (Stack.Count == 0 || Stack.Peek() != ui) Stack.Push(ui);
     }
 
     /// <summary>

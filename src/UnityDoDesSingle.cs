@@ -7,8 +7,8 @@ public class UnityDoDesSingle<T> : MonoBehaviour where T : Component
 {
     private static T _ins;
     /// <summary>
-    /// Finds a GameObject named after T, or creates one that survives scene loads. A found object
-    /// is not marked DontDestroyOnLoad, and GetComponent gives null if it lacks T.
+    /// Finds a GameObject named after T, or creates one; either survives scene loads.
+    /// GetComponent gives null if a found object lacks T.
     /// </summary>
     public static T Get
     {
@@ -27,6 +27,7 @@ public class UnityDoDesSingle<T> : MonoBehaviour where T : Component
                 else
                 {
                     _ins = obj.GetComponent<T>();
+                    DontDestroyOnLoad(obj);
                 }
             }
             return _ins;
