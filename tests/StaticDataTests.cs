@@ -6,11 +6,13 @@ public class StaticDataTests
     [Fact]
     public void ShippedTablesLoadByIdWithNumbersParsed()
     {
+        var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var reader = new LoadStaticData();
         reader.init();
         StaticData.Ins = null;
         StaticData.Start(reader);
+        CultureInfo.CurrentCulture = culture;
         var data = StaticData.Ins;
         Assert.Equal(3, data.WeaponlistDate.Count);
         Assert.Equal("yaling", data.WeaponlistDate[2].weapon);
@@ -24,6 +26,5 @@ public class StaticDataTests
         Assert.Equal(3, data.MusicshootlevelData.Count);
         Assert.Equal(37.5f, data.PasstoexpgoldData[2].hardstarexp);
         Assert.Equal(180, data.PasstoexpgoldData[2].hardstargold);
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
 }
