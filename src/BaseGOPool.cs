@@ -9,7 +9,7 @@ public class BaseGOPool
 {
     protected Queue m_queue_false; // 非激活态(已经创建在池子里,却没有被取用的队列)                                         
     protected List<GameObject> m_queue_true;  //激活状态（已经被取用的队列）         
-    protected int m_maxCount = 10;  //默认的池子中可缓存的物体队列中的最大可容量。可以通过set方法进行设置                                
+    protected int m_maxCount = m_defaultMaxCount;  //默认的池子中可缓存的物体队列中的最大可容量。可以通过set方法进行设置                                
     protected GameObject m_prefab; //预设体。用来生成物体的参考物体                                 
     protected string m_poolName;
     protected Transform m_trans;

@@ -104,7 +104,7 @@ public class GameManager : MonoBehaviour
     {
        // Read for grades 2 and up (grades start at 1): grade 2 costs 69 and each grade after adds
        // about 529. Grade 1 would give about -460.
-       return (int)(((1.15f - 1.15f * (grade - 1) * 1.15f) / -0.14999998f)*60);
+       return (int)(((1.15f - 1.15f * (grade - 1) * 1.15f) / (1 - 1.15f))*60);
     }
 }
 public class HideGo : MonoBehaviour
