@@ -226,14 +226,12 @@ public class GameDataManager : ClassSingle<GameDataManager>
     /// <param name="level"></param>
     private void SetWeapon(int startlevel,int level) 
     {
-        var start = startlevel;
-        var end = level;
-        EquipWeaponAction?.Invoke(start, end);
+        EquipWeaponAction?.Invoke(startlevel, level);
         // Equip count and grade are kept equal.
         GameDataModel.GetCurrRole().EquipWeapon.equipNum = level;
         GameDataModel.GetCurrRole().EquipWeapon.grade = level;
-        EquipWeaponViewAction?.Invoke(end,
-                                end * 2,
+        EquipWeaponViewAction?.Invoke(level,
+                                level * 2,
                                 GameDataModel.GetCurrRole().GetNextWeaponUpgradeCost.ToString());
         Save(GameDataModel);
     }
