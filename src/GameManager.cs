@@ -31,13 +31,13 @@ public class GameManager : MonoBehaviour
     }
     private void OffLineEarnings()
     {
-        double a = OffLineTimer.Up();
-        Debug.LogWarning(a);
+        double minutes = OffLineTimer.Up();
+        Debug.LogWarning(minutes);
         // Only more than one unit of elapsed time opens the panel; the value is truncated to an
         // int and passed to OfflineEarningsFormula as minutes.
-        if (a > 1)
+        if (minutes > 1)
         {
-            UnityDoDesSingle<UIManager>.Get.OpenUI<OffLineEarningsPanel>(new OffLineEarningsData() { gold = OfflineEarningsFormula((int)a)});
+            UnityDoDesSingle<UIManager>.Get.OpenUI<OffLineEarningsPanel>(new OffLineEarningsData() { gold = OfflineEarningsFormula((int)minutes)});
         }
         OffLineTimer.Off();
     }

@@ -80,7 +80,7 @@ public class LoadStaticData
             //分行读取表里的每项值
             string[] obj = contents[x].Split(',');
             //创建一个指定脚本的类
-            T getObjID = new T();
+            T row = new T();
             // Columns are matched by position, so a data row shorter than the header row throws
             // IndexOutOfRange.
             for (var i = 0; i < Model.Length; i++)
@@ -88,10 +88,10 @@ public class LoadStaticData
                 //因为第一位数据是string类型与其他数据一起读取然后需要转换，用'|为分割判断到底是int还是float类型
                 string name = Model[i].Split('|')[0];
                 //动态赋值
-                getObjID[name] = obj[i];
+                row[name] = obj[i];
             }
             //添加数据到字典
-            dict.Add(int.Parse(obj[0]), getObjID);
+            dict.Add(int.Parse(obj[0]), row);
 
         }
         stop.Stop();

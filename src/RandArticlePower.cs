@@ -204,10 +204,10 @@ public class RandArticlePower : MonoBehaviour
         for (int i = 0; i < Scopes.Length; i++)
         {
             ArticleScope scope = Scopes[i];
-            Transform blue = Instantiate(go, parant);
-            stripList.Add(blue.gameObject);
-            blue.gameObject.SetActive(true);
-            RectTransform strip = blue.GetComponent<RectTransform>();
+            Transform copy = Instantiate(go, parant);
+            stripList.Add(copy.gameObject);
+            copy.gameObject.SetActive(true);
+            RectTransform strip = copy.GetComponent<RectTransform>();
             NewSetPointSize(scope, strip);
         }
     }
@@ -224,11 +224,11 @@ public class RandArticlePower : MonoBehaviour
     {
         // Bar fill is a third of the zone's share of the range; rotation comes from where it
         // starts.
-        double wideP = (resscope.endScope - resscope.startScope) / maxPower;
-        double zhuangtAmount = 0.333 * wideP;
-        rectgo.GetChild(0).GetComponent<UnityEngine.UI.Image>().fillAmount = (float)zhuangtAmount;
-        float Angleteo = resscope.startScope / maxPower;
-        float angle = minAngle + (maxAngle - minAngle) * Angleteo;
+        double widthRatio = (resscope.endScope - resscope.startScope) / maxPower;
+        double fillAmount = 0.333 * widthRatio;
+        rectgo.GetChild(0).GetComponent<UnityEngine.UI.Image>().fillAmount = (float)fillAmount;
+        float startRatio = resscope.startScope / maxPower;
+        float angle = minAngle + (maxAngle - minAngle) * startRatio;
         rectgo.DORotate(new Vector3(0, 0,angle),1);
     }
     /// <summary>
@@ -246,11 +246,11 @@ public class RandArticlePower : MonoBehaviour
     /// <summary>
     /// 判断
     /// </summary>
-    private Rank Judge(float price, out int power)
+    private Rank Judge(float pointerValue, out int power)
     {
-        power = Mathf.RoundToInt(price);
+        power = Mathf.RoundToInt(pointerValue);
         // Red is tested first, so a value in both zones ranks as perfect.
-        if (redArea.Contain(price) == true)
+        if (redArea.Contain(pointerValue) == true)
         {
             Debug.Log("完美");
             return  Rank.perfect;
@@ -259,7 +259,7 @@ public class RandArticlePower : MonoBehaviour
         {
             for (int i = 0; i < greenScope.Length; i++)
             {
-                if (greenScope[i].Contain(price))
+                if (greenScope[i].Contain(pointerValue))
                 {
                     return Rank.win;
                 }

@@ -18,7 +18,7 @@ public class TaskGo : MonoBehaviour
 
     private Task mytask;
 
-    public delegate TaskTest GetTaskdelegate(int a);
+    public delegate TaskTest GetTaskdelegate(int taskId);
 
     public GetTaskdelegate GetTaskData;
 

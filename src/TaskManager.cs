@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class TaskManager : UnityDoDesSingle<TaskManager>
 {
-    public delegate GameObject RefreshView(Task t, bool b);
+    public delegate GameObject RefreshView(Task task, bool isEvery);
 
     //任务创建视图委托
 

@@ -17,11 +17,11 @@ public static class Tool
 
             // Shows whole numbers rounded down, so 12.9 shows "12". The slider gets the same
             // floored value.
-            float str = (float)Math.Floor(a);
-            _text.text = str.ToString("0");
+            float floored = (float)Math.Floor(a);
+            _text.text = floored.ToString("0");
             if (slider != null)
             {
-                slider.value = str;
+                slider.value = floored;
             }
 
         }, num, end, time).OnComplete(() => action?.Invoke());
