@@ -22,13 +22,12 @@ public class UnityDoDesSingle<T> : MonoBehaviour where T : Component
                     obj = new GameObject();
                     obj.name = typeof(T).Name;
                     _ins = obj.AddComponent<T>();
-                    DontDestroyOnLoad(obj);
                 }
                 else
                 {
                     _ins = obj.GetComponent<T>();
-                    DontDestroyOnLoad(obj);
                 }
+                DontDestroyOnLoad(obj);
             }
             return _ins;
         }
